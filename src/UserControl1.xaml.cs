@@ -34,6 +34,10 @@ namespace NoconCalc
         {
             myTime = 6000L;
             TmerLabel.Content = string.Format("  {0:00}.{1:00}", 0, 0);
+            if (_timer != null)
+            {
+                _timer.Stop();
+            }
             _timer = new DispatcherTimer();
             // Taking 25 every 250 ms is 100 units a second, so the label reads real seconds and
             // hundredths; 6000 reaches 0 after 240 ticks.
