@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Media;
 using System.Reflection;
@@ -428,8 +429,17 @@ namespace NoconCalc
                 object t = Activator.CreateInstance(s);
                 // The language must be set before Eval is called.
                 s.InvokeMember("Language", BindingFlags.SetProperty, null, t, new object[] { "vbscript" });
-                double u = (double)s.InvokeMember("Eval", BindingFlags.InvokeMethod, null, t, new object[] { r });
-                ANSWERBOX.Text = Convert.ToString(u);
+                try
+                {
+                    double u = (double)s.InvokeMember("Eval", BindingFlags.InvokeMethod, null, t, new object[] { r });
+                    // VBScript reads only a dot as the decimal mark, whatever the user's culture.
+                    ANSWERBOX.Text = Convert.ToString(u, CultureInfo.InvariantCulture);
+                }
+                catch (TargetInvocationException)
+                {
+                    // An expression VBScript can't evaluate, such as "2+" or "1/0", stays in the
+                    // box to be finished or cleared with C.
+                }
             }
         }
 
