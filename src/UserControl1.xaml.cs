@@ -422,18 +422,18 @@ namespace NoconCalc
             // VBScript's / always yields a Double, so dividing by 0.1 and multiplying back keeps
             // the value (up to rounding) while letting the (double) unboxing below succeed for
             // whole-number input: "2+3" becomes "(2+3)/0.1*0.1", 50*0.1 = 5.
-            string r = "(" + ANSWERBOX.Text + ")/0.1*0.1";
+            string expression = "(" + ANSWERBOX.Text + ")/0.1*0.1";
             if (ANSWERBOX.Text != null)
             {
-                Type s = Type.GetTypeFromProgID("MSScriptControl.ScriptControl");
-                object t = Activator.CreateInstance(s);
+                Type scriptControlType = Type.GetTypeFromProgID("MSScriptControl.ScriptControl");
+                object scriptControl = Activator.CreateInstance(scriptControlType);
                 // The language must be set before Eval is called.
-                s.InvokeMember("Language", BindingFlags.SetProperty, null, t, new object[] { "vbscript" });
+                scriptControlType.InvokeMember("Language", BindingFlags.SetProperty, null, scriptControl, new object[] { "vbscript" });
                 try
                 {
-                    double u = (double)s.InvokeMember("Eval", BindingFlags.InvokeMethod, null, t, new object[] { r });
+                    double result = (double)scriptControlType.InvokeMember("Eval", BindingFlags.InvokeMethod, null, scriptControl, new object[] { expression });
                     // VBScript reads only a dot as the decimal mark, whatever the user's culture.
-                    ANSWERBOX.Text = Convert.ToString(u, CultureInfo.InvariantCulture);
+                    ANSWERBOX.Text = Convert.ToString(result, CultureInfo.InvariantCulture);
                 }
                 catch (TargetInvocationException)
                 {
