@@ -34,7 +34,7 @@ namespace NoconCalc
         private void SetupTimer()
         {
             myTime = 6000L;
-            TmerLabel.Content = string.Format("  {0:00}.{1:00}", 0, 0);
+            TimerLabel.Content = string.Format("  {0:00}.{1:00}", 0, 0);
             if (_timer != null)
             {
                 _timer.Stop();
@@ -77,7 +77,7 @@ namespace NoconCalc
         private async void MyTimerMethod(object sender, EventArgs e)
         {
             myTime -= 25L;
-            TmerLabel.Content = string.Format("  {0:00}.{1:00}", myTime / 100L, myTime % 100L);
+            TimerLabel.Content = string.Format("  {0:00}.{1:00}", myTime / 100L, myTime % 100L);
             if (myTime == 1300L)
             {
                 PlaySound(Properties.Resources.Wemergency);
@@ -138,7 +138,7 @@ namespace NoconCalc
             GameFlg = false;
             PlaySound(Properties.Resources.Wstop);
             ANSWERBOX.Text = "0";
-            TmerLabel.Content = "Standby";
+            TimerLabel.Content = "Standby";
         }
 
         private void Time_over_Click(object sender, RoutedEventArgs e)
@@ -345,7 +345,7 @@ namespace NoconCalc
             }
             if (!GameFlg)
             {
-                TmerLabel.Content = "Standby";
+                TimerLabel.Content = "Standby";
             }
         }
 
