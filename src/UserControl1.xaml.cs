@@ -443,7 +443,7 @@ namespace NoconCalc
             }
         }
 
-        private void ButDot_Click_1(object sender, RoutedEventArgs e)
+        private void ButDot_Click(object sender, RoutedEventArgs e)
         {
             if (GameFlg)
             {
