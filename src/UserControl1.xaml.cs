@@ -96,9 +96,9 @@ namespace NoconCalc
         /// This compares the whole box, not the last key, so after one wrong digit every later key
         /// sounds bad until C resets the box.
         /// </summary>
-        private void ClickSound(string AText)
+        private void ClickSound(string expectedText)
         {
-            if (ANSWERBOX.Text == AText)
+            if (ANSWERBOX.Text == expectedText)
             {
                 PlaySound(Properties.Resources.Wgood);
                 return;
