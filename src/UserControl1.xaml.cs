@@ -43,7 +43,7 @@ namespace NoconCalc
             // Taking 25 every 250 ms is 100 units a second, so the label reads real seconds and
             // hundredths; 6000 reaches 0 after 240 ticks.
             _timer.Interval = new TimeSpan(0, 0, 0, 0, 250);
-            _timer.Tick += new EventHandler(MyTimerMethod);
+            _timer.Tick += MyTimerMethod;
             _timer.Start();
         }
 
